@@ -42,6 +42,7 @@ public class IAGoalZoneCheck : MonoBehaviour
     {
         if (other.gameObject == target)
         {              
+            StartCoroutine(DestroyBall());
             audioSource.PlayOneShot(goalingPlayer);
             AddPointsToPlayer();
             Vector3 hitPoint = other.gameObject.GetComponent<Collider>().ClosestPointOnBounds(transform.position);

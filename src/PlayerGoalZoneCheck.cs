@@ -86,7 +86,7 @@ public class PlayerGoalZoneCheck : MonoBehaviour
     {
         if (other.gameObject == target)
         {
-            DestroyBall();
+            StartCoroutine(DestroyBall());
             audioSource.PlayOneShot(goalingIA);
             AddPointsToIA();
             Vector3 hitPoint = other.gameObject.GetComponent<Collider>().ClosestPointOnBounds(transform.position);
