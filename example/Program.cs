@@ -23,7 +23,15 @@ public static class ConsolePlayer
         string line;
         while (!quit && (line = Console.ReadLine()) != null)
         {
-            string output = Execute(line);
+            string output;
+            try
+            {
+                output = Execute(line);
+            }
+            catch (FormatException)
+            {
+                output = Execute("");
+            }
             if (output.Length > 0)
             {
                 Console.WriteLine(output);
