@@ -50,9 +50,9 @@ namespace UnityEngine
                 Send(c, "Start");
             }
 
-            Time.deltaTime = 0.02f * Time.timeScale;
-            Time.now += Time.deltaTime;
-            fixedTime += Time.deltaTime;
+            float deltaTime = 0.02f * Time.timeScale;
+            Time.now += deltaTime;
+            fixedTime += deltaTime;
             while (fixedTime >= Time.fixedDeltaTime - Epsilon)
             {
                 fixedTime -= Time.fixedDeltaTime;
