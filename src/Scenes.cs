@@ -97,7 +97,7 @@ public static class Scenes
         Button("buttonCloseLangues", "Close", ui.ClosePanelLangues, panelLangues);
 
         GameObject panelMusicsOptions = Make("panelMusicsOptions");
-        TMP_Dropdown dropDown = Dropdown("DropDownmusic", ui.SetMusic, panelMusicsOptions);
+        TMP_Dropdown dropDown = Dropdown("DropDownmusic", ui.SetMusic, panelMusicsOptions, 3);
         langues.chooseYourMusic = Text("chooseYourMusic", "Choose your music", panelMusicsOptions);
 
         GameObject panelCredits = Make("panelCredits");
@@ -334,9 +334,10 @@ public static class Scenes
         return slider;
     }
 
-    static TMP_Dropdown Dropdown(string name, UnityAction onChange, GameObject parent = null)
+    static TMP_Dropdown Dropdown(string name, UnityAction onChange, GameObject parent = null, int value = 0)
     {
         TMP_Dropdown dropdown = Make(name, parent).AddComponent<TMP_Dropdown>();
+        dropdown.value = value;
         if (onChange != null)
         {
             dropdown.onValueChanged.AddListener(value => onChange());

@@ -30,11 +30,13 @@ public class MenuTests
         Assert.Equal(0.5f, music.volume);
         Assert.True(music.isPlaying);
 
-        Game.Do("click buttonOpenMusicOptions", "set DropDownmusic 1", "set musicSlider 0.3");
-        Assert.Equal("Bernadette", music.clip.name);
-        Assert.Equal(1, PlayerPrefs.GetInt("music"));
+        Game.Do("click buttonOpenMusicOptions", "set DropDownmusic 0", "set musicSlider 0.3");
+        Assert.Equal("jump", music.clip.name);
+        Assert.Equal(0, PlayerPrefs.GetInt("music"));
         Assert.Equal(0.3f, music.volume);
         Assert.Equal(0.3f, PlayerPrefs.GetFloat("volumeMusic"));
+        Game.Do("set DropDownmusic 3");
+        Assert.Equal("Sea_and_birds", music.clip.name);
 
         Game.Do("click buttonCloseMusicOptions");
         Assert.False(Game.Shown("DropDownmusic"));
