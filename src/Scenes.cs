@@ -244,8 +244,7 @@ public static class Scenes
     static void Samples()
     {
         DropdownSample sample = Make("DropdownSample").AddComponent<DropdownSample>();
-        TMP_Dropdown withPlaceholder = Dropdown("dropdownWithPlaceholder", null);
-        withPlaceholder.value = -1;
+        TMP_Dropdown withPlaceholder = Dropdown("dropdownWithPlaceholder", null, null, -1);
         Set(sample, "text", Text("text", ""), "dropdownWithoutPlaceholder", Dropdown("dropdownWithoutPlaceholder", null),
             "dropdownWithPlaceholder", withPlaceholder);
         Button("button", "Submit", sample.OnButtonClick);
@@ -334,10 +333,10 @@ public static class Scenes
         return slider;
     }
 
-    static TMP_Dropdown Dropdown(string name, UnityAction onChange, GameObject parent = null, int value = 0)
+    static TMP_Dropdown Dropdown(string name, UnityAction onChange, GameObject parent = null, int startValue = 0)
     {
         TMP_Dropdown dropdown = Make(name, parent).AddComponent<TMP_Dropdown>();
-        dropdown.value = value;
+        dropdown.value = startValue;
         if (onChange != null)
         {
             dropdown.onValueChanged.AddListener(value => onChange());
