@@ -68,20 +68,18 @@ public class CamerasManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// Moves the referee camera along +z at 2 units per step-second until z reaches -20, then at 6.
-    /// It uses fixedDeltaTime inside Update, so each frame moves a fixed amount, e.g. 0.04 units at
-    /// the default 0.02 step.
+    /// Moves the referee camera along +z at 2 units a second until z reaches -20, then at 6.
     /// </summary>
     void CameraArbitreTravelling()
     {
         if (cameraArbitre.transform.position.z < -20f)
         {
-            cameraArbitre.transform.position += new Vector3(0, 0, beginTravellingSlowly * Time.fixedDeltaTime);
+            cameraArbitre.transform.position += new Vector3(0, 0, beginTravellingSlowly * Time.deltaTime);
         }
         // This is not an else, so on the frame that crosses -20 both steps apply.
         if (cameraArbitre.transform.position.z >= -20f)
         {
-            cameraArbitre.transform.position += new Vector3(0, 0, travellingFaster * Time.fixedDeltaTime);
+            cameraArbitre.transform.position += new Vector3(0, 0, travellingFaster * Time.deltaTime);
         }
     }
 }

@@ -16,7 +16,6 @@ public class ShowPoints : MonoBehaviour
 
     public void BonusPoint()
     {
-        // showDuration is shared, so a new label resets the timer for labels already flying.
         showDuration = 1f;
         bonusPointText = Instantiate(Resources.Load("Bonus") as GameObject, transform.position, Quaternion.identity);
         StartCoroutine(FlyingText(bonusPointText));
@@ -35,9 +34,10 @@ public class ShowPoints : MonoBehaviour
     /// </summary>
     IEnumerator FlyingText(GameObject go)
     {
-        while (showDuration >= 0)
+        float duration = showDuration;
+        while (duration >= 0)
         {
-            showDuration -= 0.01f;
+            duration -= 0.01f;
             yield return new WaitForSeconds(fadeSpeed);
             go.transform.Translate(Vector3.up * moveSpeed);
         }

@@ -50,9 +50,9 @@ namespace UnityEngine
                 Send(c, "Start");
             }
 
-            float deltaTime = 0.02f * Time.timeScale;
-            Time.now += deltaTime;
-            fixedTime += deltaTime;
+            Time.deltaTime = 0.02f * Time.timeScale;
+            Time.now += Time.deltaTime;
+            fixedTime += Time.deltaTime;
             while (fixedTime >= Time.fixedDeltaTime - Epsilon)
             {
                 fixedTime -= Time.fixedDeltaTime;

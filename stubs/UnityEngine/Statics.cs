@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
+        public static float deltaTime;
         internal static double now; // scaled time since the start
     }
 
