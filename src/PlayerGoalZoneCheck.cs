@@ -60,24 +60,24 @@ public class PlayerGoalZoneCheck : MonoBehaviour
     /// Sets leftCamOk for x below 0 and rightCamOk otherwise. Neither flag is cleared in this
     /// class.
     /// </summary>
-    void CameraView(ContactPoint lambda)
+    void CameraView(ContactPoint contact)
     {
-        if (lambda.point.x < 0)
+        if (contact.point.x < 0)
         {
             leftCamOk = true;
         }
-        else if (lambda.point.x >= 0)
+        else if (contact.point.x >= 0)
         {
             rightCamOk = true;
         }
     }
-    void CameraViewOnContactPoint(Vector3 lambda)
+    void CameraViewOnContactPoint(Vector3 contactPoint)
     {
-        if (lambda.x < 0)
+        if (contactPoint.x < 0)
         {
             leftCamOk = true;
         }
-        else if (lambda.x >= 0)
+        else if (contactPoint.x >= 0)
         {
             rightCamOk = true;
         }
